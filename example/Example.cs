@@ -89,8 +89,8 @@ public static class Example
             BossName = "Boss " + episode,
             HeroSentences = lines.Select(n => $"Episode {episode}, hero line {n}.").ToArray(),
             BossSentences = lines.Select(n => $"Episode {episode}, boss line {n}.").ToArray(),
-            HeroAudio = Placeholders<AudioClip>($"e{episode}_hero", 3),
-            BossAudio = Placeholders<AudioClip>($"e{episode}_boss", 3),
+            HeroAudio = Placeholders<AudioClip>($"e{episode}_hero", lines.Length),
+            BossAudio = Placeholders<AudioClip>($"e{episode}_boss", lines.Length),
             BossPic = new Sprite { name = "boss_" + episode },
         };
     }
