@@ -46,6 +46,8 @@ public static class Example
         Scene scene = new Scene();
         GameObject game = scene.Add("Game");
         game.AddComponent<AudioSource>();
+        // Added first, so it wakes before the manager: the engine fixes no order between scripts.
+        DialogueTrigger trigger = game.AddComponent<DialogueTrigger>();
         ConversationManager conversation = game.AddComponent<ConversationManager>();
         conversation.imag = scene.Add("HeroAvatar").AddComponent<Image>();
         conversation.Boss_Avatar = scene.Add("BossAvatar").AddComponent<Image>();
@@ -57,7 +59,6 @@ public static class Example
         conversation.ContinueBtn = scene.Add("Continue");
         conversation.PlayBtn = scene.Add("Play");
         conversation.SkipBtn = scene.Add("Skip");
-        DialogueTrigger trigger = game.AddComponent<DialogueTrigger>();
         trigger.conv_script = conversation;
         trigger.dialogue = Episode<DialogueE_01>(1);
         trigger.dialogueE2 = Episode<DialogueE_02>(2);

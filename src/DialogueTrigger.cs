@@ -13,7 +13,7 @@ public class DialogueTrigger : MonoBehaviour
     public DialogueE_05 dialogueE5;
 
     public ConversationManager conv_script;
-    void Awake()
+    void Start()
     {
         // Only levels 1 to 5 start a dialogue. Any other value just logs and leaves the cutscene
         // empty.
@@ -21,7 +21,8 @@ public class DialogueTrigger : MonoBehaviour
         // Undoes the timeScale of 0 set when a conversation ends. Otherwise the delay before each
         // boss line would never finish.
         Time.timeScale = 1f;
-        // StartDialogue needs the manager's queues, which the manager's own Awake creates.
+        // StartDialogue needs the manager's queues, which the manager's own Awake creates. Start
+        // runs only after every script's Awake.
         switch (episode_Num)
         {
             case 1:
@@ -56,7 +57,7 @@ public class DialogueTrigger : MonoBehaviour
     }
 
         /// <summary>
-        /// This is the same dispatch as Awake. Because the manager keeps its queued lines, each
+        /// This is the same dispatch as Start. Because the manager keeps its queued lines, each
         /// call shows the next hero and boss pair rather than restarting.
         /// </summary>
         public void StartConvo()

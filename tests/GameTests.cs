@@ -67,6 +67,7 @@ public class GameTests
     public void Cutscene_opens_with_the_first_pair(int level, int character, string hero)
     {
         Time.timeScale = 0f; // as the end of an earlier conversation leaves it
+        // The example's scene wakes the trigger before the manager.
         (Scene scene, GameObject game) = Example.Load(level, character);
         ConversationManager conversation = game.GetComponent<ConversationManager>();
         DialogueE_01 episode = Episode(game.GetComponent<DialogueTrigger>(), level);
