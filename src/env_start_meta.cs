@@ -21,8 +21,7 @@ public class env_start_meta : MonoBehaviour
             RenderSettings.fogDensity = 0.009f;
             // Color takes 0–1 channels, so 0–255 values are divided by 255; 199 becomes about
             // 0.78.
-            Color c2 = new Color(199f / 255f, 143f / 255f, 99f / 255f);
-            RenderSettings.fogColor = c2;
+            RenderSettings.fogColor = new Color(199f / 255f, 143f / 255f, 99f / 255f);
 
             // Arrays are indexed by the level number itself, so element 0 is never read here, and
             // level 5 needs at least six entries in both arrays.
@@ -32,8 +31,7 @@ public class env_start_meta : MonoBehaviour
         else if (game_data.Instance.level_no == 2)
         {
             RenderSettings.fogDensity = 0.008f;
-            Color c2 = new Color(45f / 255f, 62f / 255f, 42f / 255f);
-            RenderSettings.fogColor = c2;
+            RenderSettings.fogColor = new Color(45f / 255f, 62f / 255f, 42f / 255f);
 
             RenderSettings.skybox = skyboxes[Episode_Num];
             RenderSettings.ambientLight = ambient_color[Episode_Num];
@@ -41,8 +39,7 @@ public class env_start_meta : MonoBehaviour
         else if (game_data.Instance.level_no == 3)
         {
             RenderSettings.fogDensity = 0.005f;
-            Color c2 = new Color(202f / 255f, 202f / 255f, 202f / 255f);
-            RenderSettings.fogColor = c2;
+            RenderSettings.fogColor = new Color(202f / 255f, 202f / 255f, 202f / 255f);
 
             RenderSettings.skybox = skyboxes[Episode_Num];
             RenderSettings.ambientLight = ambient_color[Episode_Num];
@@ -50,8 +47,7 @@ public class env_start_meta : MonoBehaviour
         else if (game_data.Instance.level_no == 4)
         {
             RenderSettings.fogDensity = 0.005f;
-            Color c2 = new Color(1.0f, 0.7803922f, 0.7803922f);
-            RenderSettings.fogColor = c2;
+            RenderSettings.fogColor = new Color(1.0f, 0.7803922f, 0.7803922f);
 
             RenderSettings.skybox = skyboxes[Episode_Num];
             RenderSettings.ambientLight = ambient_color[Episode_Num];
@@ -59,8 +55,7 @@ public class env_start_meta : MonoBehaviour
         else if (game_data.Instance.level_no == 5)
         {
             RenderSettings.fogDensity = 0.006f;
-            Color c2 = new Color(0.6f, 0.6784314f, 0.6980392f);
-            RenderSettings.fogColor = c2;
+            RenderSettings.fogColor = new Color(0.6f, 0.6784314f, 0.6980392f);
 
             RenderSettings.skybox = skyboxes[Episode_Num];
             RenderSettings.ambientLight = ambient_color[Episode_Num];
