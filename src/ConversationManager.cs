@@ -66,29 +66,29 @@ public class ConversationManager : MonoBehaviour
         characterNum = game_data.Instance.get_ist_character_no();
         if(characterNum == 1)
         {
-            imag.GetComponent<Image>().sprite = Hero_Images[0];
+            imag.sprite = Hero_Images[0];
             HeroNameText.text = "Peter";
         }
         else if(characterNum == 2)
         {
-            imag.GetComponent<Image>().sprite = Hero_Images[1];
+            imag.sprite = Hero_Images[1];
             HeroNameText.text = "John";
 
         }
         else if(characterNum == 3)
         {
-            imag.GetComponent<Image>().sprite = Hero_Images[2];
+            imag.sprite = Hero_Images[2];
             HeroNameText.text = "Robert";
 
         }
         else if(characterNum == 4)
         {
-            imag.GetComponent<Image>().sprite = Hero_Images[3];
+            imag.sprite = Hero_Images[3];
             HeroNameText.text = "Spidiie";
 
         }
         BossNameText.text = BossName;
-        Boss_Avatar.GetComponent<Image>().sprite = BossPic;
+        Boss_Avatar.sprite = BossPic;
         
         // The queues are filled only once, so later StartDialogue calls advance to the next pair
         // instead of appending duplicates.
