@@ -180,7 +180,6 @@ public class ConversationManager : MonoBehaviour
     /// </summary>
     public void Skip()
     {
-        AudioSource ss = gameObject.GetComponent<AudioSource>();
-        ss.enabled = false;
+        gameObject.GetComponent<AudioSource>().enabled = false;
     }
 }
