@@ -23,7 +23,7 @@ public class ConversationManager : MonoBehaviour
     private Queue<string> HeroSentences;
     private Queue<string> BossSentences;
     int audioNum;
-    int totalsentences;
+    int sentencesLeft;
     
     
     public Text HeroNameText;
@@ -121,7 +121,7 @@ public class ConversationManager : MonoBehaviour
 
         // This counts the boss lines left after this pair. For example, with 3 lines it goes 2, 1,
         // 0, and 0 brings up Play.
-        totalsentences = BossSentences.Count;
+        sentencesLeft = BossSentences.Count;
 
         // Cancels a pair that is still typing or waiting, so two pairs never write text at once.
         StopAllCoroutines();
@@ -162,7 +162,7 @@ public class ConversationManager : MonoBehaviour
             yield return null;
         }
 
-        if (totalsentences == 0 && is_Convo_Running)
+        if (sentencesLeft == 0 && is_Convo_Running)
         {
             PlayBtn.SetActive(true);
             Time.timeScale = 0f;
