@@ -56,11 +56,11 @@ public class DialogueTrigger : MonoBehaviour
         }
     }
 
-        /// <summary>
-        /// This is the same dispatch as Start. Because the manager keeps its queued lines, each
-        /// call shows the next hero and boss pair rather than restarting.
-        /// </summary>
-        public void StartConvo()
+    /// <summary>
+    /// This is the same dispatch as Start. Because the manager keeps its queued lines, each
+    /// call shows the next hero and boss pair rather than restarting.
+    /// </summary>
+    public void StartConvo()
     {
         episode_Num = game_data.Instance.level_no;
         Time.timeScale = 1f;
